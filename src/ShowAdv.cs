@@ -1,0 +1,12 @@
+using UnityEngine;
+
+
+public class ShowAdv : MonoBehaviour
+{
+    void Start()
+    {
+       
+    }
+
+   
+}

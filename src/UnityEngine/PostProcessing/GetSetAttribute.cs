@@ -1,0 +1,13 @@
+namespace UnityEngine.PostProcessing
+{
+    public sealed class GetSetAttribute : PropertyAttribute
+    {
+        public readonly string name;
+        public bool dirty;
+
+        public GetSetAttribute(string name)
+        {
+            this.name = name;
+        }
+    }
+}
