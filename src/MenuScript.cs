@@ -630,7 +630,7 @@ public class MenuScript : MonoBehaviour
 
         if (PlayerPrefs.GetString("Language") == "TR")
         {
-            panelHeaderText.text = "Geliþtiriciler";
+            panelHeaderText.text = "Geliştiriciler";
         }
         else if (PlayerPrefs.GetString("Language") == "ALM")
         {
@@ -717,7 +717,7 @@ public class MenuScript : MonoBehaviour
             {
                 if (PlayerPrefs.GetString("Language") == "TR")
                 {
-                    selectSpoilerButton.GetComponentInChildren<Text>().text = "Kaldýrýldý";
+                    selectSpoilerButton.GetComponentInChildren<Text>().text = "Kaldırıldı";
                 }
                 else if (PlayerPrefs.GetString("Language") == "ALM")
                 {
@@ -751,7 +751,7 @@ public class MenuScript : MonoBehaviour
             {
                 if (PlayerPrefs.GetString("Language") == "TR")
                 {
-                    selectSpoilerButton.GetComponentInChildren<Text>().text = "Spoileri Kaldýr";
+                    selectSpoilerButton.GetComponentInChildren<Text>().text = "Spoileri Kaldır";
                 }
                 else if (PlayerPrefs.GetString("Language") == "ALM")
                 {
