@@ -7,5 +7,12 @@ string line;
 while ((line = Console.ReadLine()) != null)
 {
     if (Console.IsInputRedirected) Console.WriteLine("> " + line);
-    if (!Host.Execute(line)) break;
+    try
+    {
+        if (!Host.Execute(line)) break;
+    }
+    catch (Exception e)
+    {
+        Console.WriteLine(e.GetType().Name + ": " + e.Message);
+    }
 }

@@ -108,7 +108,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public T GetComponent<T>()
@@ -448,18 +447,11 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>Nothing is rendered here, so a quality level changes nothing.</summary>
     public static class QualitySettings
     {
-        static int level;
-
         public static void SetQualityLevel(int index)
         {
-            level = index;
-        }
-
-        public static int GetQualityLevel()
-        {
-            return level;
         }
     }
 
@@ -521,7 +513,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27
     }
 

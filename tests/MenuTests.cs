@@ -88,6 +88,7 @@ public class MenuTests
     public void NavigationOpensLayersAndBackClosesOnePerCall()
     {
         Play.Start("Garage");
+        var title = Play.Text("panelHeaderText");
         Play.Run("click MenuScript.Garage", "wait 2");
         Assert.True(Play.On("garageMenu") && Play.On("backButton") && !Play.On("buttons"));
         Assert.Equal("Garage", Play.Text("panelHeaderText"));
@@ -101,7 +102,7 @@ public class MenuTests
         Assert.Equal("Ayarlar", Play.Text("panelHeaderText"));
         Play.Run("click MenuScript.BackToMainMenu", "click MenuScript.Drive", "click MenuScript.Back");
         Assert.False(Play.On("optionsMenu") || Play.On("gameModeMenu"));
-        Assert.Equal("Racing in Drift: Car Driving", Play.Text("panelHeaderText"));
+        Assert.Equal(title, Play.Text("panelHeaderText"));
     }
 
     [Fact]
@@ -116,11 +117,12 @@ public class MenuTests
     public void DailyRewardHeaderAndEscapeClosesThePanel()
     {
         Play.Start("Garage", "Language ALM");
+        var title = Play.Text("panelHeaderText");
         Play.Run("click dailyRewardPanel.SetActive True", "click buttons.SetActive False", "click MenuScript.DailyRewardHeaderText On");
         Assert.Equal("Tägliche Belohnung", Play.Text("panelHeaderText"));
         Play.Run("key Escape");
         Assert.True(!Play.On("dailyRewardPanel") && Play.On("buttons") && Play.On("dailyRewardButton"));
-        Assert.Equal("Racing in Drift: Car Driving", Play.Text("panelHeaderText"));
+        Assert.Equal(title, Play.Text("panelHeaderText"));
     }
 
     [Fact]

@@ -9,6 +9,11 @@ using UnityEngine.UI;
 /// <summary>Starts the example's scenes and runs its commands.</summary>
 static class Play
 {
+    static Play()
+    {
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+    }
+
     /// <summary>Boots the scene; with preferences, sets them and loads it again so they are read at start.</summary>
     public static void Start(string scene, params string[] prefs)
     {
