@@ -52,8 +52,9 @@ public static class Host
                 var name = member[0].Split('.');
                 var component = Named(pair[0]).GetComponents<Component>().First(c => c.GetType().Name == name[0]);
                 var field = component.GetType().GetField(name[1]);
+                var property = component.GetType().GetProperty(name[1]);
                 if (field != null) field.SetValue(component, Convert(member[1], field.FieldType));
-                else component.GetType().GetProperty(name[1]).SetValue(component, Convert(member[1], component.GetType().GetProperty(name[1]).PropertyType));
+                else property.SetValue(component, Convert(member[1], property.PropertyType));
                 break;
             case "drag":
                 Engine.SetAxis("Mouse X", Parse<float>(rest));
