@@ -127,7 +127,7 @@ public void SetTurkish()
 	driveText.text = "BAŞLA";
     garageText.text = "GARAJ";
     moreGamesText.text = "DAHA FAZLA";
-    aboutUsText.text = "MAĞAZA";
+    aboutUsText.text = "GELİŞTİRİCİLER";
 
 settingsText.text = "Ayarlar";
 languageText.text = "DİL";
@@ -307,7 +307,7 @@ languageText.text = "LANGUAGE";
 soundText.text = "SOUND";
 controlsText.text = "CONTROLS";
 tiltControlText.text = "Tilt";
-steeringWheelControlText.text = "Steerring";
+steeringWheelControlText.text = "Steering";
 buttonsControlText.text = "Button";
 gearText.text = "GEAR";
 onText.text = "On";
@@ -343,7 +343,7 @@ insufficientMoneyText.text = "Insufficient money or KM";
 
 days[0].text = "First Day";
 days[1].text = "Second Day";
-days[2].text = "Thirth Day";
+days[2].text = "Third Day";
 days[3].text = "Fourth Day";
 days[4].text = "Fifth Day";
 days[5].text = "Sixth Day";
