@@ -45,6 +45,8 @@ public float minDistance = 35.0f;
 
 	void LookAtPlayer () {
 
+	transform.LookAt(player.transform);
+
 	}
 
 }

@@ -152,6 +152,13 @@ namespace UnityEngine
         {
             rotation = new Quaternion(System.Numerics.Quaternion.CreateFromAxisAngle(System.Numerics.Vector3.Normalize(axis.v), angle)) * rotation;
         }
+
+        /// <summary>Turns the object so that its forward (+Z) points at the target, world up kept.</summary>
+        public void LookAt(Transform target)
+        {
+            var d = target.position.v - position.v;
+            rotation = new Quaternion(System.Numerics.Quaternion.CreateFromYawPitchRoll(MathF.Atan2(d.X, d.Z), MathF.Atan2(-d.Y, MathF.Sqrt(d.X * d.X + d.Z * d.Z)), 0));
+        }
     }
 
     public class Behaviour : Component

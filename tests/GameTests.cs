@@ -89,11 +89,14 @@ public class GameTests
     [Theory]
     [InlineData(1, false)]
     [InlineData(0, true)]
-    public void MarkerHidesNearThePlayerInCheckpointMode(int mode, bool nearShown)
+    public void MarkerHidesNearThePlayerInCheckpointModeElseFacesIt(int mode, bool nearShown)
     {
         Play.Start("City", "CheckPointMode " + mode);
+        Play.Run("wait 1");
         Assert.Equal(nearShown, Play.On("NearMarker"));
         Assert.True(Play.On("FarMarker"));
+        Assert.Equal(nearShown ? -0.924f : 0, Host.Named("NearMarker").transform.rotation.y, 3);
+        Assert.Equal(1, Host.Named("FarMarker").transform.rotation.w);
     }
 
     [Fact]
