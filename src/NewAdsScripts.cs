@@ -12,11 +12,13 @@ public class NewAdsScripts : MonoBehaviour
         interstitial.Load();
     }
 
+    // Shows none once ads were bought away; after one is shown the next is requested.
     public void ShowInterstitial()
     {
-        if (interstitial != null && interstitial.IsLoaded())
+        if (PlayerPrefs.GetInt("ReklamAlındıMı") != 1 && interstitial != null && interstitial.IsLoaded())
         {
             interstitial.Show();
+            RequestInterstitial();
         }
     }
 
@@ -32,6 +34,7 @@ public class NewAdsScripts : MonoBehaviour
         if (rewardedAd != null && rewardedAd.IsLoaded())
         {
             rewardedAd.Show();
+            CreateAndLoadRewardedAd();
         }
     }
 

@@ -53,7 +53,7 @@ public class GameTests
     }
 
     [Fact]
-    public void AdCountdownShowsFrom145AndTheAdAt150()
+    public void AdCountdownShowsFrom145AndTheAdEvery150()
     {
         Play.Start("City", "Language TR");
         Play.Run("wait 144");
@@ -62,6 +62,7 @@ public class GameTests
         Assert.EndsWith("saniye içinde reklam", Play.Text("sayac"));
         Assert.Contains("Ad shown: InterstitialAd", Play.Run("wait 5"));
         Assert.False(Play.On("sayac"));
+        Assert.Contains("Ad shown: InterstitialAd", Play.Run("wait 150"));
     }
 
     [Theory]

@@ -52,7 +52,7 @@ public class MenuTests
     public void RemovedAdsShowNoInterstitial()
     {
         Play.Start("Garage", "ReklamAlındıMı 1");
-        Assert.DoesNotContain("Ad shown", Play.Run("click MenuScript.Drive"));
+        Assert.DoesNotContain("Ad shown", Play.Run("click MenuScript.Drive", "click MenuScript.FreeMode", "wait 1.1"));
         Play.Run("load City");
         Assert.DoesNotContain("Ad shown", Play.Run("wait 151"));
     }
@@ -304,11 +304,11 @@ public class MenuTests
     }
 
     [Fact]
-    public void RewardedVideoPaysOnceAndThePromptFollowsTheLanguage()
+    public void RewardedVideoPaysEachTimeAndThePromptFollowsTheLanguage()
     {
         Play.Start("Garage", "Language TR");
         Play.Run("click MenuScript.VideoOpenGame", "click MenuScript.VideoOpenGame");
-        Assert.Equal(8000, Play.Int("Money"));
+        Assert.Equal(13000, Play.Int("Money"));
         Play.Run("click advertisementPanel.SetActive True");
         Assert.StartsWith("5,000 PARA", Play.Text("advertisementText"));
         Play.Run("click languageSystem.SetGerman", "click MenuScript.Back", "click advertisementPanel.SetActive True");
