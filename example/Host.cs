@@ -19,6 +19,7 @@ public static class Host
         Engine.Reset();
         Scenes.Register();
         Engine.Load(scene);
+        Console.WriteLine("Scene " + Engine.SceneName);
         Step();
     }
 
@@ -84,9 +85,12 @@ public static class Host
         return true;
     }
 
+    /// <summary>Runs a frame; when a scene loaded at its end, says which and runs its first frame.</summary>
     static void Step()
     {
-        if (Engine.Frame(FrameTime)) Engine.Frame(FrameTime);
+        if (!Engine.Frame(FrameTime)) return;
+        Console.WriteLine("Scene " + Engine.SceneName);
+        Engine.Frame(FrameTime);
     }
 
     public static IEnumerable<T> Active<T>()

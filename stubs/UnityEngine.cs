@@ -263,14 +263,14 @@ namespace UnityEngine
             invokes.Clear();
         }
 
-        /// <summary>Destroys the old scene, builds the named one and wakes its active objects.</summary>
-        public static void Load(string name)
+        /// <summary>Destroys the old scene, builds the named one and wakes its active objects; false when there is no such scene.</summary>
+        public static bool Load(string name)
         {
             var index = scenes.FindIndex(s => s.Key == name);
             if (index < 0)
             {
                 Debug.Log("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
-                return;
+                return false;
             }
             Destroy();
             sceneIndex = index;
@@ -278,6 +278,7 @@ namespace UnityEngine
             scenes[index].Value();
             building = false;
             foreach (var o in objects.ToList()) Wake(o, false);
+            return true;
         }
 
         /// <summary>Runs one frame; returns whether a scene was loaded at its end.</summary>
@@ -307,8 +308,7 @@ namespace UnityEngine
             if (pendingScene == null) return false;
             var scene = pendingScene;
             pendingScene = null;
-            Load(scene);
-            return true;
+            return Load(scene);
         }
 
         static bool Runs(MonoBehaviour b)

@@ -167,10 +167,8 @@ public class MenuTests
         Play.Start("Garage");
         Assert.Contains("Ad shown", Play.Run("click MenuScript.CheckpointMode", "wait 1"));
         Assert.Equal(1, Play.Int("CheckPointMode"));
-        Play.Run("click MenuScript.TrafficMode", "click MenuScript.OpenScene Nowhere");
-        Assert.Equal("Garage", Application.loadedLevelName);
-        Play.Run("click MenuScript.OpenScene City2");
-        Assert.Equal("City2 With Traffic", Application.loadedLevelName);
+        Assert.DoesNotContain("Scene", Play.Run("click MenuScript.TrafficMode", "click MenuScript.OpenScene Nowhere"));
+        Assert.Contains("Scene City2 With Traffic", Play.Run("click MenuScript.OpenScene City2"));
         Play.Start("Garage");
         Play.Run("click MenuScript.DriftMode");
         Assert.Equal("DriftArena", Application.loadedLevelName);
