@@ -759,7 +759,7 @@ public class MenuScript : MonoBehaviour
                 }
                 else
                 {
-                    selectSpoilerButton.GetComponentInChildren<Text>().text = "Select Spoiler";
+                    selectSpoilerButton.GetComponentInChildren<Text>().text = "Remove Spoiler";
                 }
 
             }
@@ -950,11 +950,13 @@ public class MenuScript : MonoBehaviour
                     palette.SetActive(false);
                 }
 
+                Invoke("CloseRCC", 3f);
+
                 saveButton.SetActive(false);
                 wheelSmokeButton.SetActive(true);
                 smokeOn = false;
             }
-            customizeMenu.SetActive(false);
+            customizeMenu.SetActive(customizeOn);
         }
 
         #endregion

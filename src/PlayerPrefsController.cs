@@ -48,31 +48,31 @@ public class PlayerPrefsController : MonoBehaviour
         }
         else if (PlayerPrefs.GetInt("ChangedCars") == 0)
         {          
-            if( PlayerPrefs.GetInt("Car3")  == 1)
-            {
-                PlayerPrefs.SetInt("Car4", 1);
-                PlayerPrefs.SetInt("Car3", 0);
-            }
-            else if(PlayerPrefs.GetInt("Car4") == 1)
-            {
-                PlayerPrefs.SetInt("Car5", 1);
-                PlayerPrefs.SetInt("Car4", 0);
-            }
-            else if (PlayerPrefs.GetInt("Car5") == 1)
-            {
-                PlayerPrefs.SetInt("Car8", 1);
-                PlayerPrefs.SetInt("Car5", 0);
-            }
-            else if (PlayerPrefs.GetInt("Car6") == 1)
-            {
-                PlayerPrefs.SetInt("Car10", 1);
-                PlayerPrefs.SetInt("Car6", 0);
-            }
-            else if (PlayerPrefs.GetInt("Car7") == 1)
+            if (PlayerPrefs.GetInt("Car7") == 1)
             {
                 PlayerPrefs.SetInt("Car12", 1);
                 PlayerPrefs.SetInt("Car7", 0);
 
+            }
+            if (PlayerPrefs.GetInt("Car6") == 1)
+            {
+                PlayerPrefs.SetInt("Car10", 1);
+                PlayerPrefs.SetInt("Car6", 0);
+            }
+            if (PlayerPrefs.GetInt("Car5") == 1)
+            {
+                PlayerPrefs.SetInt("Car8", 1);
+                PlayerPrefs.SetInt("Car5", 0);
+            }
+            if(PlayerPrefs.GetInt("Car4") == 1)
+            {
+                PlayerPrefs.SetInt("Car5", 1);
+                PlayerPrefs.SetInt("Car4", 0);
+            }
+            if( PlayerPrefs.GetInt("Car3")  == 1)
+            {
+                PlayerPrefs.SetInt("Car4", 1);
+                PlayerPrefs.SetInt("Car3", 0);
             }
             PlayerPrefs.SetInt("ChangedCars", 1);
         }

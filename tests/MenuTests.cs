@@ -222,13 +222,13 @@ public class MenuTests
     }
 
     [Fact]
-    public void OldCarIdsMoveOnlyTheFirstMatchOnce()
+    public void OldCarIdsMoveEveryOwnedCarOnce()
     {
-        Play.Start("Garage", "Car3 1", "Car6 1");
-        Assert.Equal(new[] { 0, 1, 1, 0 }, new[] { "Car3", "Car4", "Car6", "Car10" }.Select(Play.Int));
+        Play.Start("Garage", "Car3 1", "Car4 1", "Car6 1");
+        Assert.Equal(new[] { 0, 1, 1, 0, 0, 1 }, new[] { "Car3", "Car4", "Car5", "Car6", "Car8", "Car10" }.Select(Play.Int));
         Play.Run("load Garage");
         Assert.Equal(1, Play.Int("Car4"));
-        Assert.Equal(0, Play.Int("Car5"));
+        Assert.Equal(0, Play.Int("Car8"));
     }
 
     [Fact]
