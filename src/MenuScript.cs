@@ -353,27 +353,27 @@ public class MenuScript : MonoBehaviour
     {
         isFreeMode = true;
 
-        Acarr();
+        RequestAndShowInterstitial();
     }
 
     public void TrafficMode()
     {
         isTrafficMode = true;
 
-        Acarr();
+        RequestAndShowInterstitial();
     }
 
     /// <summary>
     /// Requests a new interstitial and shows it one second later, to give the load time to finish.
-    /// Invoke calls saaam by its name, so renaming that method breaks the call silently.
+    /// Invoke calls ShowInterstitial by its name, so renaming that method breaks the call silently.
     /// </summary>
-    void Acarr()
+    void RequestAndShowInterstitial()
     {
         gads.RequestInterstitial();
-        Invoke("saaam", 1f);
+        Invoke("ShowInterstitial", 1f);
     }
 
-    void saaam()
+    void ShowInterstitial()
     {
         gads.ShowInterstitial();
     }
@@ -381,17 +381,17 @@ public class MenuScript : MonoBehaviour
     {
         PlayerPrefs.SetInt("CheckPointMode", 1);
         isCheckpointMode = true;
-        Acarr();
+        RequestAndShowInterstitial();
     }
 
     /// <summary>
-    /// LoadScene completes at the end of this frame, so the Acarr call still runs, but the Invoke
-    /// is cancelled when this object is destroyed.
+    /// LoadScene completes at the end of this frame, so the RequestAndShowInterstitial call still
+    /// runs, but the Invoke is cancelled when this object is destroyed.
     /// </summary>
     public void DriftMode()
     {
         SceneManager.LoadScene("DriftArena");
-        Acarr();
+        RequestAndShowInterstitial();
     }
 
     #region MenuButtons
@@ -574,25 +574,25 @@ public class MenuScript : MonoBehaviour
 
     public Color ActiveColor, DisableColor;
 
-    int i;
+    int unitsIndex;
     /// <summary>
-    /// Flips the units. A saved "MPH" gives i = 1, then 1-1 = 0, so it switches to KMH; any other
-    /// value, empty included, switches to MPH.
+    /// Flips the units. A saved "MPH" gives unitsIndex = 1, then 1-1 = 0, so it switches to KMH;
+    /// any other value, empty included, switches to MPH.
     /// </summary>
     public void KMHChanger()
     {
         if (PlayerPrefs.GetString("Units") == "MPH")
         {
-            i = 1;
+            unitsIndex = 1;
         }
         else
         {
-            i = 0;
+            unitsIndex = 0;
         }
 
-        i = 1 - i;
+        unitsIndex = 1 - unitsIndex;
 
-        if (i == 1)
+        if (unitsIndex == 1)
         {
             KMHChangerText.text = "MPH";
             RCCSettings.units = RCC_Settings.Units.MPH;
