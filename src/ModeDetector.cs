@@ -11,7 +11,7 @@ public class ModeDetector : MonoBehaviour
 
     void Start()
     {
-        if ((Application.loadedLevelName == "City"))
+        if (Application.loadedLevelName == "City")
         {
             if (PlayerPrefs.GetInt("CheckPointMode") == 1)
             {
@@ -25,7 +25,7 @@ public class ModeDetector : MonoBehaviour
             }
         }
 
-        if ((Application.loadedLevelName == "City"))
+        if (Application.loadedLevelName == "City")
         {
 
             int lengthOfMoneyBonus = 0;

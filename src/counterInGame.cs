@@ -25,11 +25,11 @@ public class counterInGame : MonoBehaviour
             sayac.gameObject.SetActive(true);
 
             if(PlayerPrefs.GetString("Language")== "TR")
-                sayac.text = (Mathf.CeilToInt(150 - timer)).ToString() + " saniye içinde reklam";
+                sayac.text = Mathf.CeilToInt(150 - timer).ToString() + " saniye içinde reklam";
            else  if (PlayerPrefs.GetString("Language") == "ALM")
-                sayac.text = "Ad in .. " + (Mathf.CeilToInt(150 - timer)).ToString();
+                sayac.text = "Ad in .. " + Mathf.CeilToInt(150 - timer).ToString();
             else
-                sayac.text = "Ad in .. " + (Mathf.CeilToInt(150 - timer)).ToString();
+                sayac.text = "Ad in .. " + Mathf.CeilToInt(150 - timer).ToString();
         }
         else
         {
